@@ -1,5 +1,4 @@
 using UnityEngine;
-using CodeStage.AdvancedFPSCounter;
 
 public class Util : MonoBehaviour {
 	void Start () {

@@ -7,6 +7,9 @@ public class newRelease : MonoBehaviour {
 
     string res;
 
+    [SerializeField]
+    string downloadUrl = "http://203.0.113.10/eimakai2/eimakai2NewRelease.php";
+
     void Start() {
         DownloadStart();
     }
@@ -17,7 +20,7 @@ public class newRelease : MonoBehaviour {
     }
 
     private IEnumerator Download() {
-        WWW www = new WWW("http://203.0.113.10/eimakai2/eimakai2NewRelease.php");
+        WWW www = new WWW(downloadUrl);
         yield return www;
         if (www.error != null) {
             yield break;
@@ -25,11 +28,10 @@ public class newRelease : MonoBehaviour {
 
         IList jsonList = (IList)Json.Deserialize(www.text);
         string message;
-        string url;
         foreach (IDictionary param in jsonList) {
             string id = (string)param["id"];
             message = (string)param["message"];
-            url = (string)param["url"];
+            string url = (string)param["url"];
             if (PlayerPrefs.GetInt("releaseid" + id, 0) < 2) {
                 PlayerPrefs.SetInt("releaseid" + id, PlayerPrefs.GetInt("releaseid" + id, 0) + 1);
                 DialogManager.Instance.SetLabel("新しいアプリを見てみる", "興味無し", "Close");
