@@ -26,7 +26,7 @@ static class Program
 		Engine.Reset("PlayerPrefs.txt");
 		Scenes.Register();
 		SceneManager.LoadScene("tutorial");
-		Engine.Step();
+		Engine.Step(2);
 		Console.WriteLine(Help);
 		string line;
 		while ((line = Console.ReadLine()) != null) {
