@@ -98,7 +98,7 @@ static class Program
 	{
 		if (name == null) {
 			foreach (var text in Engine.Live().OfType<Text>().Where(t => t.enabled && t.text != string.Empty))
-				Console.WriteLine(text.name + ": " + text.text.Replace("\n", " / "));
+				Console.WriteLine(text.transform.parent?.name + "/" + text.name + ": " + text.text.Replace("\n", " / "));
 		} else {
 			var target = Engine.Objects.FirstOrDefault(g => g.name == name);
 			if (target == null) {

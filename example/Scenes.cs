@@ -42,6 +42,15 @@ public static class Scenes
 
 	static Text Label(string name, Transform parent) { return Add<Text>(Make(name, parent)); }
 
+	/// <summary>A script on an object of its own, with a label for each of its Text fields.</summary>
+	static T Panel<T>(string name, Transform parent) where T : MonoBehaviour, new()
+	{
+		var panel = Add<T>(Make(name, parent));
+		foreach (var field in typeof(T).GetFields().Where(f => f.FieldType == typeof(Text)))
+			field.SetValue(panel, Label(field.Name, panel.transform));
+		return panel;
+	}
+
 	static Sprite[] Blank(string name, int count) { return Enumerable.Range(1, count).Select(i => new Sprite { name = name + i }).ToArray(); }
 
 	static AudioClip Clip(string name) { return new AudioClip { name = name }; }
@@ -130,62 +139,34 @@ public static class Scenes
 		Add<Enemy>(enemy).bar = Add<EnergyBar>(Make("EnemyBar", enemy.transform));
 		Make("EnemyCollider", enemy.transform).tag = "Enemy";
 
-		var sum = Add<SumCanvas>(Make("SumCanvas"));
-		sum.cardSumText = Label("CardSum", sum.transform);
-		sum.gemText = Label("GemSum", sum.transform);
-
+		Panel<SumCanvas>("SumCanvas", null);
 		var canvas = Make("Canvas").transform;
-		var powerUp = Add<PowerUp>(Make("PowerUp", canvas));
-		powerUp.lvText = Label("PowerUpLv", powerUp.transform);
-		powerUp.needCardText = Label("PowerUpCard", powerUp.transform);
-		var characterUp = Add<CharacterUp>(Make("CharacterUp", canvas));
-		characterUp.lvText = Label("CharacterUpLv", characterUp.transform);
-		characterUp.needCardText = Label("CharacterUpCard", characterUp.transform);
-		characterUp.nextCharacterText = Label("NextCharacter", characterUp.transform);
+		Panel<PowerUp>("PowerUp", canvas);
+		var characterUp = Panel<CharacterUp>("CharacterUp", canvas);
 		characterUp.nextCharacterSpriteRenderer = Add<SpriteRenderer>(characterUp.nextCharacterText.gameObject);
 		characterUp.playerObject = player;
-		var zouen = Add<Zouen>(Make("Zouen", canvas));
-		zouen.lvText = Label("ZouenLv", zouen.transform);
-		zouen.needCardText = Label("ZouenCard", zouen.transform);
-		var koukan = Add<DaiyaKoukan>(Make("DaiyaKoukan", canvas));
-		koukan._ofudaNumText = Label("OfudaNum", koukan.transform);
+		Panel<Zouen>("Zouen", canvas);
+		var koukan = Panel<DaiyaKoukan>("DaiyaKoukan", canvas);
 		koukan._baisokuBuyObject = Make("BaisokuBuy", koukan.transform);
 		koukan._baisokuButtonObject = Make("BaisokuButton", canvas);
 		koukan._baisokuButtonObject.SetActive(PlayerPrefs.GetInt("baisokuFlg", 0) == 1);
-		var tensei = Add<Tensei>(Make("Tensei", canvas));
-		tensei._tenseiBounus = Label("TenseiBonus", tensei.transform);
-		tensei._tenseiBounusNext = Label("TenseiBonusNext", tensei.transform);
-		var option = Add<Option>(Make("Option", canvas));
-		option.BgmText = Label("BgmText", option.transform);
-		option.SeText = Label("SeText", option.transform);
-		option.syoutotuSeText = Label("SyoutotuSeText", option.transform);
-		option.keiryoText = Label("KeiryoText", option.transform);
+		Panel<Tensei>("Tensei", canvas);
+		Panel<Option>("Option", canvas);
 		var present = Make("Present", canvas);
 		Add<Image>(present);
 		Add<Button>(present);
 		Add<Present>(present);
 		Add<Share>(Make("Share", canvas));
 		Add<Yajirusi>(Make("Yajirusi", canvas)).canvasTransform = canvas;
-
-		var data = Add<Data>(Make("Data"));
-		data.maxHpText = Label("MaxHp", data.transform);
-		data.restHpText = Label("RestHp", data.transform);
-		data.ToubatuNumText = Label("ToubatuNum", data.transform);
-		data.CharacterBanSumText = Label("CharacterBanSum", data.transform);
-		data.PlaySumText = Label("PlaySum", data.transform);
-		data.TapSumText = Label("TapSum", data.transform);
-		data.gameObject.SetActive(false);
+		Panel<Data>("Data", null).gameObject.SetActive(false);
 
 		var zukan = Make("ZukanCanvas");
 		var entry = Make("ZukanEntry");
 		Add<Image>(Make("EnemyImage", entry.transform));
-		var detail = Make("ZukanDetail");
-		var shown = Add<ZukanDetail>(detail);
-		shown.rect = (RectTransform)detail.transform;
+		var detail = Panel<ZukanDetail>("ZukanDetail", null);
+		detail.rect = (RectTransform)detail.transform;
 		Add<Image>(Make("EnemyImage", Make("Frame", detail.transform).transform));
-		shown.enemyName = Label("EnemyName", detail.transform);
-		shown.enemyMaxHp = Label("EnemyMaxHp", detail.transform);
-		Add<Zukan>(entry).EnemyDetailCanvas = Engine.Prefab(detail);
+		Add<Zukan>(entry).EnemyDetailCanvas = Engine.Prefab(detail.gameObject);
 		Set(Add<ScrollController>(Make("ZukanList", zukan.transform)), "prefab", Engine.Prefab(entry).transform);
 		zukan.SetActive(false);
 	}
@@ -199,15 +180,13 @@ public static class Scenes
 		return (RectTransform)Engine.Prefab(cell).transform;
 	}
 
-	/// <summary>An interlude: its script with a character for each GameObject field and a label for each Text.</summary>
+	/// <summary>An interlude: its script with a label for each Text field and a character for each GameObject.</summary>
 	static void Interlude<T>() where T : MonoBehaviour, new()
 	{
-		var script = Add<T>(Make(typeof(T).Name));
+		var script = Panel<T>(typeof(T).Name, null);
 		float x = -16;
-		foreach (var field in typeof(T).GetFields()) {
-			if (field.FieldType == typeof(GameObject)) field.SetValue(script, Make(field.Name == "enemy" ? "Enemy" : field.Name, null, x += 1.5f));
-			if (field.FieldType == typeof(Text)) field.SetValue(script, Label(field.Name, null));
-		}
+		foreach (var field in typeof(T).GetFields().Where(f => f.FieldType == typeof(GameObject)))
+			field.SetValue(script, Make(field.Name == "enemy" ? "Enemy" : field.Name, null, x += 1.5f));
 		var enemy = GameObject.Find("Enemy");
 		if (enemy != null) Add<_2dxFX_Hologram>(enemy);
 	}
