@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public static class Scenes
 {
 	/// <summary>Where newRelease downloads the release list: the release-notice server stand-in on loopback.</summary>
-	public static string releaseUrl = "http://127.0.0.1:8765/eimakai2NewRelease.json";
+	public static string releaseUrl = "http://127.0.0.1:8765/releases.json";
 
 	public static void Register()
 	{
@@ -22,9 +22,10 @@ public static class Scenes
 		Engine.Register("chaban6", Interlude<Chaban6>);
 	}
 
-	/// <summary>Every summoned character that still has its collider touches the enemy.</summary>
+	/// <summary>Every summoned character that still has its collider touches the enemy, once the frame that starts the newest has passed.</summary>
 	public static void Hit()
 	{
+		Engine.Step();
 		var enemy = Engine.Live().Select(c => c.gameObject).FirstOrDefault(g => g.tag == "Enemy");
 		foreach (var p in Engine.Live().OfType<Pyonpyon>().Where(p => p.GetComponent<BoxCollider2D>() != null).ToList())
 			Engine.Send(p, "OnCollisionEnter2D", new Collision2D(enemy));

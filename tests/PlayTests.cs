@@ -76,7 +76,6 @@ public class PlayTests
 		Play.Start("main", ("damage", "40"), ("engunLv", 0));
 		Engine.Tap();
 		Engine.Tap();
-		Engine.Step();
 		Scenes.Hit();
 		Engine.Step();
 		Assert.Equal(2000000 - 80, Play.Find<Enemy>().bar.valueCurrent);
