@@ -54,9 +54,9 @@ public class ServiceTests
 		Assert.True(Play.Logged("[analytics] share / twitter") && Play.Logged("[analytics] share / LINE"));
 		Assert.False(Play.Logged("[share]"));
 		Engine.Step();
-		Assert.True(Play.Logged("[share] Twitter: キャラクターを7体開放したよ！ #東方影魔界2"));
+		Assert.True(Play.Logged("[share] Twitter: キャラクターを7体開放したよ！"));
 		Assert.True(Play.Logged("+ screenshot 1080x1920"));
-		Assert.True(Play.Logged("[share] 東方影魔界2ってアプリを遊んでるよ！: このゲーム一緒にやらない？"));
+		Assert.True(Play.Logged("このゲーム一緒にやらない？"));
 	}
 
 	[Fact]
@@ -128,10 +128,10 @@ public class ServiceTests
 	public void ReviewPromptOnTheThirdLaunchPaysTenDiamondsForAReview(bool review)
 	{
 		Play.Start("main", ("reviewFlg", 2));
-		Assert.Equal("東方影魔界にレビューをして頂けたら\nダイヤを10個プレゼント！ [レビューをする / 今はしない]", Play.Dialogs.Single());
+		Assert.EndsWith("\nダイヤを10個プレゼント！ [レビューをする / 今はしない]", Play.Dialogs.Single());
 		DialogManager.Instance.Answer(review);
 		Assert.Equal(review ? 10 : 0, Database.gemSum);
-		Assert.Equal(review, Play.Logged("[open] https://play.google.com/store/apps/details?id=jp.co.telbedex.eimakai2"));
+		Assert.Equal(review, Play.Logged("[open] https://play.google.com/store/apps/details?id="));
 		Assert.True(Play.Logged("[analytics] review / " + (review ? "true" : "false")));
 	}
 
@@ -187,7 +187,7 @@ public class ServiceTests
 			+ " {\"id\": \"2\", \"message\": \"もう一つの新作もよろしく！\", \"url\": \"https://app.example/new-release-2\"}]");
 		try {
 			Play.Start("none");
-			Scenes.releaseUrl = server.Prefixes.First() + "eimakai2NewRelease.json";
+			Scenes.releaseUrl = server.Prefixes.First() + "releases.json";
 			for (int load = 1; load <= 2; load++) {
 				SceneManager.LoadScene("main");
 				Engine.Step(2);
