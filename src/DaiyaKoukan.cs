@@ -29,7 +29,7 @@ public class DaiyaKoukan : MonoBehaviour
 
     public void OfudaKoukanButtonPush()
     {
-        if (Database.gemSum > 5)
+        if (Database.gemSum >= 5)
         {
             DialogManager.Instance.SetLabel("YES", "NO", "Close");
             DialogManager.Instance.ShowSelectDialog(CookieClliker.toJPUnit(getCardNum) + "枚をダイヤ5個と交換しますか？", (result) =>
@@ -48,7 +48,7 @@ public class DaiyaKoukan : MonoBehaviour
 
     public void BaisokuBuyButtonPush()
     {
-        if (Database.gemSum > 100)
+        if (Database.gemSum >= 100 && Database.baisokuFlg == 0)
         {
             DialogManager.Instance.SetLabel("YES", "NO", "Close");
             DialogManager.Instance.ShowSelectDialog("倍速ボタンを入手しますか？", (result) =>

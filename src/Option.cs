@@ -97,7 +97,7 @@ public class Option : MonoBehaviour {
 		} else {
 			Database.syoutotuSeFlg = 0;
 			PlayerPrefs.SetInt ("syoutotuSE", Database.syoutotuSeFlg);
-			Database.seFlg = 0;
+			Database.seFlg = PlayerPrefs.GetInt ("SE", 0);
 			syoutotuSeText.text = "衝突 S E " + (Database.syoutotuSeFlg + 1);
 		}
 	}

@@ -48,8 +48,7 @@ public class SumCanvas : MonoBehaviour {
 
 		//ジェムの数
 		if (oldGemSum != Database.gemSum) {
-			// This format differs from Start, which applies toJPUnit to the gem total.
-			this.gemText.text = "×" + Database.gemSum;
+			this.gemText.text = "×" + CookieClliker.toJPUnit((BigInteger)Database.gemSum);
 			oldGemSum = Database.gemSum;
 		}
 	}

@@ -73,13 +73,15 @@ public class TapEngun : MonoBehaviour {
 	/// </summary>
 	/// <returns>The engun.</returns>
 	private IEnumerator AutoEngun(){
-		// A single count after a random 1.5–3 s delay.
-		yield return new WaitForSeconds(Random.Range(1.5f, 3f));
+		// A count after each random 1.5–3 s delay, for as long as the scene runs.
+		while (true) {
+			yield return new WaitForSeconds(Random.Range(1.5f, 3f));
 
-		Database.keiryoInt++;
-		if (Database.keiryoInt >= Database.keiryoIntMax[Database.keiryoFlg]) {
-			Database.keiryoInt = 0;
-			Instantiate (playerObject);
+			Database.keiryoInt++;
+			if (Database.keiryoInt >= Database.keiryoIntMax[Database.keiryoFlg]) {
+				Database.keiryoInt = 0;
+				Instantiate (playerObject);
+			}
 		}
 	}
 }

@@ -68,6 +68,9 @@ public class PlayTests
 		Engine.Wait(3);
 		// engunLv 1 x zouenLv 2 automatic counts: one more character.
 		Assert.Equal(2, Engine.Live().OfType<Player>().Count());
+		// They go on: a count every 1.5 to 3 s, while each character is released after 6 s.
+		Engine.Wait(10);
+		Assert.NotEmpty(Engine.Live().OfType<Player>());
 	}
 
 	[Fact]

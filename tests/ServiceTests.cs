@@ -357,6 +357,8 @@ public class ServiceTests
 		var arrow = Play.Find<Yajirusi>();
 		arrow.YajirusiClick();
 		Engine.Wait(0.5f);
+		// A tap while the canvas moves is not taken.
+		arrow.YajirusiClick();
 		Assert.InRange(arrow.canvasTransform.position.y, -2.7f, -0.1f);
 		Engine.Wait(0.55f);
 		Assert.Equal(-2.8f, arrow.canvasTransform.position.y, 3);

@@ -109,6 +109,10 @@ public class UpgradeTests
 		Assert.Equal(1, Database.gemSum);
 		Assert.Equal(1, PlayerPrefs.GetInt("baisokuFlg"));
 		Assert.True(koukan._baisokuButtonObject.activeSelf);
+		// Owned: a second press before the offer is hidden buys nothing.
+		Database.gemSum = 150;
+		koukan.BaisokuBuyButtonPush();
+		Assert.Empty(Play.Dialogs);
 		koukan.RefreshText();
 		Assert.False(koukan._baisokuBuyObject.activeSelf);
 	}
@@ -126,16 +130,16 @@ public class UpgradeTests
 	}
 
 	[Fact]
-	public void DiamondExchangesNeedMoreThan5And100()
+	public void DiamondExchangesNeed5And100()
 	{
 		Play.Start("main", ("tenseiNum", 1));
 		var koukan = Play.Find<DaiyaKoukan>();
 		koukan.RefreshText();
-		Database.gemSum = 5;
+		Database.gemSum = 4;
 		koukan.OfudaKoukanButtonPush();
 		koukan.BaisokuBuyButtonPush();
 		Assert.Empty(Play.Dialogs);
-		Database.gemSum = 100;
+		Database.gemSum = 99;
 		koukan.BaisokuBuyButtonPush();
 		Assert.Empty(Play.Dialogs);
 	}
@@ -215,7 +219,7 @@ public class UpgradeTests
 	[Fact]
 	public void OptionCyclesWrapLightweight9To0AndCollisionSe7To0()
 	{
-		Play.Start("main");
+		Play.Start("main", ("SE", 1));
 		var option = Play.Find<Option>();
 		for (int i = 1; i <= 10; i++) {
 			option.KeiryoChange();
@@ -227,6 +231,8 @@ public class UpgradeTests
 			Assert.Equal((i % 8, i % 8), (PlayerPrefs.GetInt("syoutotuSE"), Database.syoutotuSeFlg));
 			Assert.Equal("衝突 S E " + (i % 8 + 1), option.syoutotuSeText.text);
 		}
+		// The wrap leaves SE as it is saved.
+		Assert.Equal((1, "S E　OFF"), (Database.seFlg, option.SeText.text));
 	}
 
 	[Fact]
