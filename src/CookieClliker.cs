@@ -10,27 +10,22 @@ public class CookieClliker : MonoBehaviour
     /// </summary>
     public static BigInteger PowerUpKeikentiryouUp(BigInteger bifact)
     {
-        BigInteger bi_tmp = bifact / 7;
-        return (bifact + bi_tmp);
+        return bifact + bifact / 7;
     }
 
     public static BigInteger CharacterUpKeikentiryouUp(BigInteger bifact)
     {
-        BigInteger bi_tmp = bifact * 2;
-        BigInteger bi_tmp2 = bifact + bi_tmp;
-        return (bifact + bi_tmp2 + 50);
+        return bifact * 4 + 50;
     }
 
     public static BigInteger EngunKeikentiryouUp(BigInteger bifact)
     {
-        BigInteger bi_tmp = bifact * 10000;
-        return bi_tmp;
+        return bifact * 10000;
     }
 
     public static BigInteger ZouenKeikentiryouUp(BigInteger bifact)
     {
-        BigInteger bi_tmp = bifact * 1000000;
-        return bi_tmp;
+        return bifact * 1000000;
     }
 
     /// <summary>

@@ -12,7 +12,6 @@ public class DaiyaKoukan : MonoBehaviour
 
     public void RefreshText()
     {
-        getCardNum = 0;
         // Cards = playerDamage × zouenLv × 200; damage 3 at zouenLv 2 gives 1200. A zouenLv of 0
         // gives 0.
         getCardNum = Database.playerDamage * Database.zouenLv * 1000 / 5;

@@ -45,7 +45,6 @@ public class Houti : MonoBehaviour {
 				long houtiTime = (nowTimeInt - backTimeInt) / 10000000;
 				//5分以上放置してたらカード取得
 				if(5 * 60 < houtiTime){
-					getCard = 0;
 					// Away time is capped at 4500 s, and integer division by 150 gives at most 30
 					// payout steps, e.g. 4500 / 150 = 30, while 301 s gives 2.
 					if(houtiTime > 1500 * 3){

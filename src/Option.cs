@@ -153,8 +153,7 @@ public class Option : MonoBehaviour {
 	/// Opens the developer's page in the store through the system URL handler.
 	/// </summary>
 	public void JishaApplyPush(){
-		string url = string.Empty;
-		url = "https://play.google.com/store/apps/developer?id=Galvorix+Project";
+		string url = "https://play.google.com/store/apps/developer?id=Galvorix+Project";
 		Application.OpenURL (url);
 	}
 		

@@ -39,15 +39,13 @@ public class Ranking : MonoBehaviour {
 	public static void EnemyKillRankingUpdate(int score){
 		// Scores are submitted only while connected; otherwise the call does nothing.
 		if (SA.Common.Pattern.Singleton<UM_GameServiceManager>.Instance.ConnectionSate == UM_ConnectionState.CONNECTED) {
-			string EnemyKillLeaderboard = "EnemyKillLeaderboard";
-			SA.Common.Pattern.Singleton<UM_GameServiceManager>.Instance.SubmitScore (EnemyKillLeaderboard, score);
+			SA.Common.Pattern.Singleton<UM_GameServiceManager>.Instance.SubmitScore ("EnemyKillLeaderboard", score);
 		}
 	}
 
 	public static void CharacterOpenRankingUpdate(int score){
 		if (SA.Common.Pattern.Singleton<UM_GameServiceManager>.Instance.ConnectionSate == UM_ConnectionState.CONNECTED) {
-			string EnemyKillLeaderboard = "CharacterOpenLeaderboard";
-			SA.Common.Pattern.Singleton<UM_GameServiceManager>.Instance.SubmitScore (EnemyKillLeaderboard, score);
+			SA.Common.Pattern.Singleton<UM_GameServiceManager>.Instance.SubmitScore ("CharacterOpenLeaderboard", score);
 		}
 	}
 	

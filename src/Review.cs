@@ -16,9 +16,8 @@ public class Review : MonoBehaviour {
 			if(reviewFlg == 2){
 				reviewFlg++;
 				PlayerPrefs.SetInt("reviewFlg",reviewFlg);
-				string url = string.Empty;
 				string label = "東方影魔界にレビューをして頂けたら\nダイヤを10個プレゼント！";
-				url = "https://play.google.com/store/apps/details?id=jp.co.telbedex.eimakai2";
+				string url = "https://play.google.com/store/apps/details?id=jp.co.telbedex.eimakai2";
 				DialogManager.Instance.SetLabel("レビューをする","今はしない","Close");
 				DialogManager.Instance.ShowSelectDialog(label,(bool result) => {
 					if(result){

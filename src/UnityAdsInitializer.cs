@@ -12,8 +12,7 @@ public class UnityAdsInitializer : MonoBehaviour {
     string iosGameId = "YOUR_IOS_GAME_ID";
 
     void Start() {
-        string gameId = null;
-        gameId = androidGameId;
+        string gameId = androidGameId;
         if (Advertisement.isSupported && !Advertisement.isInitialized) {
             Advertisement.Initialize(gameId, testMode);
             Present.moviePrepareFlg = true;

@@ -27,10 +27,9 @@ public class newRelease : MonoBehaviour {
         }
 
         IList jsonList = (IList)Json.Deserialize(www.text);
-        string message;
         foreach (IDictionary param in jsonList) {
             string id = (string)param["id"];
-            message = (string)param["message"];
+            string message = (string)param["message"];
             string url = (string)param["url"];
             if (PlayerPrefs.GetInt("releaseid" + id, 0) < 2) {
                 PlayerPrefs.SetInt("releaseid" + id, PlayerPrefs.GetInt("releaseid" + id, 0) + 1);
