@@ -55,7 +55,7 @@ public class CharacterUp : MonoBehaviour
             Database.characterLv++;
             lvText.text = "現在のレベル：" + Database.characterLv;
             // The level and the next cost are saved right after each purchase.
-            UnityEngine.PlayerPrefs.SetInt("characterUpLv", Database.characterLv);
+            PlayerPrefs.SetInt("characterUpLv", Database.characterLv);
 
             if (Database.characterLv <= 114)
             {
@@ -63,7 +63,7 @@ public class CharacterUp : MonoBehaviour
                 nextCharacterSpriteRenderer.sprite = Database.charaSprites[Database.characterLv];
                 // Next cost = 4 × cost + 50, e.g. 40 → 210 → 890.
                 needCard = CookieClliker.CharacterUpKeikentiryouUp(needCard);
-                UnityEngine.PlayerPrefs.SetString("characterUpCard", needCard.ToString());
+                PlayerPrefs.SetString("characterUpCard", needCard.ToString());
                 needCardText.text = "× " + CookieClliker.toJPUnit(needCard);
                 // A GameObject named after kaisouNow - 1 must exist, or GetComponent is called on
                 // null.

@@ -26,9 +26,9 @@ public class ObjectPool : MonoBehaviour {
 	/// Creates a new instance on every call, and release simply destroys it.
 	/// </summary>
 	public GameObject getPlayer(GameObject cellObject){
-		GameObject obj = Instantiate (playerPrefab) as GameObject;
+		GameObject obj = Instantiate (playerPrefab);
 		obj.transform.SetParent (cellObject.transform, false);
-		obj.gameObject.name = "player" + playerNum.ToString();
+		obj.name = "player" + playerNum.ToString();
 		return obj;
 	}
 

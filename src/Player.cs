@@ -49,12 +49,12 @@ public class Player : MonoBehaviour {
 			transform.DOLocalPath (new Vector3[]{
 				new Vector3(507.5f, y),
 				new Vector3(1015.0f, transform.localPosition.y)
-			}, 1.0f, PathType.CatmullRom, PathMode.Full3D, 10, null).SetRelative<Tweener> ().SetEase(Ease.Linear);
+			}, 1.0f, PathType.CatmullRom, PathMode.Full3D, 10).SetRelative ().SetEase(Ease.Linear);
 		}else{
 			transform.DOLocalPath (new Vector3[]{
 				new Vector3(-507.5f, y),
 				new Vector3(-1015.0f, transform.localPosition.y)
-			}, 1.0f, PathType.CatmullRom, PathMode.Full3D, 10, null).SetRelative<Tweener> ().SetEase(Ease.Linear);
+			}, 1.0f, PathType.CatmullRom, PathMode.Full3D, 10).SetRelative ().SetEase(Ease.Linear);
 		}
 		StartCoroutine (PlayerDestroy());
 	}

@@ -42,11 +42,10 @@ public class Pyonpyon : MonoBehaviour {
 		Se.Instance.Syoutotu ();
 		//カードを増やす。フィーバーなら増える量2倍
 		if (Fever.feverFlg) {
-			// Cast to BigInteger before multiplying, so damage times _ketaNum cannot overflow int.
 			// Fever divides by 5, not 10, e.g. damage 20 on _ketaNum 3 gives 12 instead of 6.
-			Database.cardSum += (BigInteger)damage * enemy.GetComponent<Enemy> ()._ketaNum / 5;
+			Database.cardSum += damage * enemy.GetComponent<Enemy> ()._ketaNum / 5;
 		} else {
-			Database.cardSum += (BigInteger)damage * enemy.GetComponent<Enemy> ()._ketaNum / 10;
+			Database.cardSum += damage * enemy.GetComponent<Enemy> ()._ketaNum / 10;
 		}
 
 		//敵にダメージを与える

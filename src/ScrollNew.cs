@@ -36,7 +36,7 @@ public class ScrollNew : MonoBehaviour
 			// Only the two newest floors get enemy cells. Older floors get the plain cell.
 			if(i < Database.kaisouNow - 2)
 			{
-				item = Instantiate(_noneCell) as RectTransform;
+				item = Instantiate(_noneCell);
 				item.SetParent(this.transform, false);
 				item.name = (i + 1).ToString();
 				item.transform.FindChild("Text").GetComponent<Text>().text = i + " F";
@@ -45,13 +45,13 @@ public class ScrollNew : MonoBehaviour
 				// uses the same parity rule with kaisouNow % 2 == 1.
 				if(i % 2 == 0)
 				{
-					item = Instantiate(_zakoEnemyCell) as RectTransform;
+					item = Instantiate(_zakoEnemyCell);
 					item.SetParent(this.transform, false);
 					cellView = item.GetComponent<BackgroundCellView>();
 					item.name = (i + 1).ToString();
 					cellView.SetData(null,i+1);
 				} else {
-					item = Instantiate(_bossEnemyCell) as RectTransform;
+					item = Instantiate(_bossEnemyCell);
 					item.SetParent(this.transform, false);
 					cellView = item.GetComponent<BackgroundCellView>();
 					item.name = (i + 1).ToString();
@@ -92,11 +92,11 @@ public class ScrollNew : MonoBehaviour
 
 		if(Database.kaisouNow % 2 == 1)
 		{
-			item = Instantiate(_zakoEnemyCell) as RectTransform;
+			item = Instantiate(_zakoEnemyCell);
 			item.SetParent(this.transform, false);
 			cellView = item.GetComponent<BackgroundCellView>();
 		} else {
-			item = Instantiate(_bossEnemyCell) as RectTransform;
+			item = Instantiate(_bossEnemyCell);
 			item.SetParent(this.transform, false);
 			cellView = item.GetComponent<BackgroundCellView>();
 		}

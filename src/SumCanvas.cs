@@ -35,7 +35,7 @@ public class SumCanvas : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		this.cardSumText.text = "×" + CookieClliker.toJPUnit (Database.cardSum);
-		this.gemText.text = "×" + CookieClliker.toJPUnit((BigInteger)Database.gemSum);
+		this.gemText.text = "×" + CookieClliker.toJPUnit(Database.gemSum);
 	}
 	
 	// Update is called once per frame
@@ -48,7 +48,7 @@ public class SumCanvas : MonoBehaviour {
 
 		//ジェムの数
 		if (oldGemSum != Database.gemSum) {
-			this.gemText.text = "×" + CookieClliker.toJPUnit((BigInteger)Database.gemSum);
+			this.gemText.text = "×" + CookieClliker.toJPUnit(Database.gemSum);
 			oldGemSum = Database.gemSum;
 		}
 	}

@@ -148,7 +148,7 @@ namespace DG.Tweening
 			return Move(t, duration, (start, relative) => Through(start, path, relative));
 		}
 
-		public static Tweener DOLocalPath(this Transform t, Vector3[] path, float duration, PathType pathType, PathMode pathMode, int resolution, Color? gizmoColor)
+		public static Tweener DOLocalPath(this Transform t, Vector3[] path, float duration, PathType pathType, PathMode pathMode, int resolution, Color? gizmoColor = null)
 		{
 			return Move(t, duration, (start, relative) => Through(start, path, relative), true);
 		}
