@@ -9,13 +9,13 @@ using SA.Analytics.Google;
 
 public class Houti : MonoBehaviour {
 
-	private static bool instance = false;
+	private static bool createFlg = false;
 	private bool movieEndFlg = false;
 	private BigInteger getCard = 0;
 	 
 	void Awake(){
-		if (!instance) {
-			instance = true;
+		if (!createFlg) {
+			createFlg = true;
 			DontDestroyOnLoad (this.gameObject);
 		} else {
 			Destroy (this.gameObject);

@@ -4,10 +4,6 @@ using SA.Analytics.Google;
 public class Share : MonoBehaviour
 {
 
-	public Share ()
-	{
-	}
-
 	/// <summary>
 	/// twitter.
 	/// </summary>

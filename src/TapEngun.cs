@@ -7,9 +7,6 @@ public class TapEngun : MonoBehaviour {
 
 	int engunLvOld;
 
-	public TapEngun(){
-	}
-
 	// Use this for initialization
 	IEnumerator Start () {
 		// Only one touch is registered at a time, so one finger gives one GetMouseButtonDown per

@@ -47,7 +47,6 @@ public class Tutorial : MonoBehaviour {
 		}
 	}
 
-	private static Action<bool> ct;
 	IEnumerator Start () {
 		//紹介
 		this.reimu.transform.DOJump (new Vector2 (2, 0), 0.5f, 12, 2.5f).SetEase (Ease.InSine);
